@@ -206,6 +206,9 @@ public class AdsManager : MonoBehaviour
             }
             if (IsStartappActive)
             {
+                InitStartApp(ClsStartappAdsNetwork.StartappId);
+                if (ClsStartappAdsNetwork.ShowBannerFromStart)
+                    FncShowStartappBanner();
             }
             if (IsUnityAdsActive)
             {
@@ -216,13 +219,18 @@ public class AdsManager : MonoBehaviour
 
     void AwakeGetGameObjects()
     {
-
+        pnlSplash = GameObject.Find("Pnl_Splash");
     }
 
 
 
     void GoToNextScene()
     {
+        pnlSplash.SetActive(false);
+        if (Application.loadedLevel == 0)
+        {
+            Application.LoadLevel(Application.loadedLevel + 1);
+        }
     }
 
     void CustomTimer()
@@ -307,7 +315,7 @@ public class AdsManager : MonoBehaviour
     public void FncHideAdmobBanner()
     {
         if (PlayerPrefs.GetInt("RemoveAds", 0) == 0)
-            admob.Admob.Instance().removeBanner("defaultBanner");
+            admob.Admob.Instance().removeBanner(ClsAdmobAdsNetwork.BannerInstanceName);
     }
 
     public void FncLoadAdmobInterstitial()

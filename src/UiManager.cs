@@ -160,11 +160,7 @@ public class UiManager : GenericSingleton<UiManager>
 		splashScreenTime = SplashScreenLifeTime;
 	}
 
-	/// <summary>
-	/// Unity calls only a method named Start, so this body never runs and the sleep timeout stays
-	/// at its default.
-	/// </summary>
-	void Strat()
+	void Start()
     {
 		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 	}
@@ -900,6 +896,7 @@ public class UiManager : GenericSingleton<UiManager>
 	{
 		int btnNo = buttonPress + 1;
 		textlevel.text = "Level Number : " + btnNo;
+		ShowlevelId = btnNo;
 		txtBrownNumber.text = string.Empty + LevelHandler.instance.LevelPassScore;
 		txtGoldenNumber.text = string.Empty + LevelHandler.instance.GoldenPointsScore;
 		txtGaryNumber.text = string.Empty + LevelHandler.instance.GrayPointScore;

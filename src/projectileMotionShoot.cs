@@ -21,6 +21,8 @@ public class ProjectileMotionShoot : MonoBehaviour
 
     private float TimeReSpawn; 
 
+    private int n1;
+
     public float ShootForce = 100f;
 
     public float TimeBeginToInstantiate;
@@ -104,12 +106,8 @@ public class ProjectileMotionShoot : MonoBehaviour
                 Bottle = BottleArry[n];
                 break;
             case SelectState.IsLoop:
-                if (TimeBeginToInstantiate < 0)
-                {
-                    int n1 = 0;
-                    Bottle = BottleArry[n1];
-                    n1++;
-                }
+                Bottle = BottleArry[n1];
+                n1 = (n1 + 1) % BottleArry.Length;
                 break;
             case SelectState.IsSelectSpecifiedId:
                 // BottleSpecificId must be within 0 to BottleArry.Length - 1.

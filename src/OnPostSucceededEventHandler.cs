@@ -1,0 +1,3 @@
+using System;
+
+public delegate void OnPostSucceededEventHandler(object sender, EventArgs e);
