@@ -19,6 +19,8 @@ public abstract class SceneTest : IDisposable
 
     public void Dispose() { Console.SetOut(new StreamWriter(Console.OpenStandardOutput()) { AutoFlush = true }); }
 
+    protected string Output { get { return output.ToString(); } }
+
     protected static UiManager Ui { get { return UiManager.Instance; } }
     protected static ScManager Sc { get { return ScManager.Instance; } }
 
