@@ -116,7 +116,7 @@ public static class Program
     {
         if (value is IEnumerable list && !(value is string))
             return "[" + string.Join(", ", list.Cast<object>().Select(Describe)) + "]";
-        return Convert.ToString(value, CultureInfo.InvariantCulture) ?? "null";
+        return value == null ? "null" : Convert.ToString(value, CultureInfo.InvariantCulture);
     }
 
     // What is on the screen: panels, texts, stars, slider and scrollbar, time scale and sounds.
