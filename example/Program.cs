@@ -11,7 +11,7 @@ using Object = UnityEngine.Object;
 
 public static class Program
 {
-    public const float FrameLength = 1f / 30;
+    const float FrameLength = 1f / 30;
     static bool quit;
 
     public static void Main()

@@ -17,11 +17,11 @@ public static class Scene
         var prefabs = new GameObject("Prefabs");
         prefabs.SetActive(false);
 
-        var player = Root("Player");
+        // The player stays off until a level starts.
+        var player = new GameObject("Player");
+        player.SetActive(false);
         player.AddComponent<FPSPlayer>().StartHitPoints = player.GetComponent<FPSPlayer>().hitPoints = 100;
         player.AddComponent<NavMeshAgent>();
-        player.SetActive(false);
-        roots.Remove(player);
         var weapons = Root("Weapons");
         var weaponBehavior = weapons.AddComponent<WeaponBehavior>();
         weaponBehavior.otherfx = weapons.AddComponent<AudioSource>();

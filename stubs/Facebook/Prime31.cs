@@ -7,11 +7,7 @@ using UnityEngine;
 
 namespace Prime31
 {
-    public class P31Error
-    {
-        public string message;
-        public P31Error(string message) { this.message = message; }
-    }
+    public class P31Error { }
 
     public static class FacebookManager
     {
@@ -44,7 +40,8 @@ namespace Prime31
             Debug.Log("Facebook login asks for " + string.Join(", ", permissions));
             if (!started)
             {
-                FacebookManager.LoginFailed(new P31Error("the plugin is not started"));
+                Debug.Log("Facebook login failed: the plugin is not started");
+                FacebookManager.LoginFailed(new P31Error());
                 return;
             }
             session = true;
@@ -55,7 +52,10 @@ namespace Prime31
         {
             Debug.Log("Facebook share dialog: " + string.Join(", ", parameters.Select(p => p.Key + "=" + p.Value)));
             if (string.IsNullOrEmpty(parameters["contentURL"] as string))
-                FacebookManager.ShareFailed(new P31Error("a share needs a link"));
+            {
+                Debug.Log("Facebook share failed: a share needs a link");
+                FacebookManager.ShareFailed(new P31Error());
+            }
             else
                 FacebookManager.ShareSucceeded(string.Empty);
         }
