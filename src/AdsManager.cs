@@ -137,6 +137,7 @@ public class AdsManager : MonoBehaviour
             if (this != _instance)
                 Destroy(this.gameObject);
             print("No Instance");
+            return;
         }
 
         AwakeGameSettings();
@@ -181,10 +182,9 @@ public class AdsManager : MonoBehaviour
     {
         if (PlayerPrefs.GetInt("RemoveAds", 0) == 0)
         {
+            admobAd = admob.Admob.Instance();
             if (IsAdmobActive)
             {
-                admobAd = admob.Admob.Instance();
-
                 InitAdmob(ClsAdmobAdsNetwork.AdmobBannerId, ClsAdmobAdsNetwork.AdmobInterstitialId);
                 if (ClsAdmobAdsNetwork.ShowBannerFromStart)
                     FncShowAdmobBanner();
@@ -642,25 +642,28 @@ public class AdsManager : MonoBehaviour
 
     public void FncShowAdmobApplovinHeyzappStartappUnity()
     {
-        if (Advertisement.IsReady())
+        if (PlayerPrefs.GetInt("RemoveAds", 0) == 0)
         {
-            FncShowUnityAd();
-        }
-        else if (HZInterstitialAd.IsAvailable())
-        {
-            FncShowHeyzappAd();
-        }
-        else if (AppLovin.HasPreloadedInterstitial())
-        {
-            FncShowAppLovin();
-        }
-        else if (admobAd.isInterstitialReady())
-        {
-            admobAd.showInterstitial();
-        }
-        else
-        {
-            FncShowStartApp();
+            if (Advertisement.IsReady())
+            {
+                FncShowUnityAd();
+            }
+            else if (HZVideoAd.IsAvailable())
+            {
+                FncShowHeyzappAd();
+            }
+            else if (AppLovin.HasPreloadedInterstitial())
+            {
+                FncShowAppLovin();
+            }
+            else if (admobAd.isInterstitialReady())
+            {
+                admobAd.showInterstitial();
+            }
+            else
+            {
+                FncShowStartApp();
+            }
         }
     }
 
@@ -704,7 +707,7 @@ public class AdsManager : MonoBehaviour
     {
         if (PlayerPrefs.GetInt("RemoveAds", 0) == 0)
         {
-            if (HZInterstitialAd.IsAvailable())
+            if (HZVideoAd.IsAvailable())
             {
                 FncShowHeyzappAd();
             }
@@ -717,7 +720,7 @@ public class AdsManager : MonoBehaviour
     {
         if (PlayerPrefs.GetInt("RemoveAds", 0) == 0)
         {
-            if (HZInterstitialAd.IsAvailable())
+            if (HZVideoAd.IsAvailable())
             {
                 FncShowHeyzappAd();
             }
@@ -730,7 +733,7 @@ public class AdsManager : MonoBehaviour
     {
         if (PlayerPrefs.GetInt("RemoveAds", 0) == 0)
         {
-            if (HZInterstitialAd.IsAvailable())
+            if (HZVideoAd.IsAvailable())
             {
                 FncShowHeyzappAd();
             }
@@ -767,7 +770,7 @@ public class AdsManager : MonoBehaviour
             {
                 FncShowUnityAd();
             }
-            else if (HZInterstitialAd.IsAvailable())
+            else if (HZVideoAd.IsAvailable())
             {
                 FncShowHeyzappAd();
             }
@@ -801,7 +804,7 @@ public class AdsManager : MonoBehaviour
             {
                 FncShowUnityAd();
             }
-            else if (HZInterstitialAd.IsAvailable())
+            else if (HZVideoAd.IsAvailable())
             {
                 FncShowHeyzappAd();
             }

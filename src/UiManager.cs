@@ -187,8 +187,8 @@ public class UiManager : GenericSingleton<UiManager>
 
       
 
-		// Runs every frame, so Escape toggles the quit panel even during play and always sets
-		// timeScale to 0.
+		// Runs every frame, so Escape toggles the quit panel even during play; time stops while it
+		// is open.
 		Quitting ();
 		
 		if (CanSliderMoveRight) {
@@ -206,8 +206,8 @@ public class UiManager : GenericSingleton<UiManager>
        
 
 	/// <summary>
-	/// Losing focus freezes time and silences the menu music; regaining it resumes time and
-	/// restarts the music only when no level is running.
+	/// Losing focus freezes time and silences the menu music; regaining it resumes time unless
+	/// the quit or pause panel is open, and restarts the music only when no level is running.
 	/// </summary>
 	void OnApplicationFocus(bool hasFocus){
 		IsPaused = !hasFocus;
@@ -215,7 +215,7 @@ public class UiManager : GenericSingleton<UiManager>
 			Time.timeScale = 0;
 			FnUiSoundPlay (false);
 		} else {
-			Time.timeScale = 1;
+			Time.timeScale = pnl_Quit.activeInHierarchy || pnl_Pause.activeInHierarchy ? 0 : 1;
 			// Menu music is kept off during a level because gameplay sound is handled by
 			// ScManager.
 			if (!ScManager.Instance.IsLevelStarted) {
@@ -230,7 +230,7 @@ public class UiManager : GenericSingleton<UiManager>
 			Time.timeScale = 0;
 			FnUiSoundPlay (false);
 		} else {
-			Time.timeScale = 1;
+			Time.timeScale = pnl_Quit.activeInHierarchy || pnl_Pause.activeInHierarchy ? 0 : 1;
 			if (!ScManager.Instance.IsLevelStarted) {
 				FnUiSoundPlay (true);
 			}
@@ -380,8 +380,7 @@ public class UiManager : GenericSingleton<UiManager>
 				FnUiSoundPlay (false);
 				ScManager.Instance.FnGamePlaySound (true);
 				pnl_Hud.SetActive(true);
-				// Pause stopped time through the quit/focus paths, so resume must restore
-				// timeScale to 1 explicitly.
+				// Pause stopped time, so resume must restore timeScale to 1 explicitly.
 				Time.timeScale = 1;
 				ScManager.Instance.FnFreazedPlayer(false);
 				ScManager.Instance.CanReload = true;
@@ -423,7 +422,7 @@ public class UiManager : GenericSingleton<UiManager>
 				break;
 
 			case "Btn_QuitNo":
-				Time.timeScale = 1;
+				Time.timeScale = pnl_Pause.activeInHierarchy ? 0 : 1;
 				AdsManager.Instance.FncShowAdmobInterstitial ();
 				pnl_Quit.SetActive(false);
 				break;
@@ -573,9 +572,9 @@ public class UiManager : GenericSingleton<UiManager>
 	public void FnPasueMenu()
 	{
 		FnActivateControlFreak (false);
-        // The countdown is left running here, so the mission time keeps falling only if timeScale
-        // is not zero.
+        // The countdown is left running here; timeScale 0 holds the mission time until resume.
         TimeStop = false;
+        Time.timeScale = 0;
         AdsManager.Instance.FncShowAdmobInterstitial ();
         pnl_Pause.SetActive (true);
 		FnUiSoundPlay (true);
@@ -826,6 +825,7 @@ public class UiManager : GenericSingleton<UiManager>
 	{
 		if (pnl_Quit.activeInHierarchy) {
 			pnl_Quit.SetActive (false);
+			Time.timeScale = pnl_Pause.activeInHierarchy ? 0 : 1;
 		} else {
 			pnl_Quit.SetActive (true);
 		}

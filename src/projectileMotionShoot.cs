@@ -1,7 +1,7 @@
 using UnityEngine;
 /// <summary>
-/// Fires one bottle from Emitter each time the countdown in CustomTimer runs out, picking the
-/// prefab by BottleInstantiateState.
+/// Fires one bottle from Emitter each time the countdown in CustomTimer runs out, while bottles
+/// are left or Infinite is set, picking the prefab by BottleInstantiateState.
 /// </summary>
 public class ProjectileMotionShoot : MonoBehaviour
 {
@@ -79,7 +79,7 @@ public class ProjectileMotionShoot : MonoBehaviour
             if(TimeBeginToInstantiate <= 0)
             {
                 TimeBeginToInstantiate = TimeReSpawn;
-                IsShoot = true;
+                IsShoot = Infinite || AmountOfBottle > 0;
             }
         }
     }

@@ -25,9 +25,23 @@ public class AdsTests : SceneTest
         Engine.Reset();
         PlayerPrefs.SetInt("RemoveAds", 1);
         Scene.Build();
-        var said = Do("run 4", "call AdsManager FncLevelComplete", "call AdsManager FncShowStartappBanner", "press Btn_Play");
-        foreach (var network in new[] { "admob", "AppLovin", "Heyzap", "StartApp", "Unity Ads" })
+        var said = Do("run 4", "call AdsManager FncLevelComplete", "call AdsManager FncShowStartappBanner", "press Btn_Play",
+            "call AdsManager FncShowAdmobApplovinHeyzappStartappUnity");
+        foreach (var network in new[] { "admob", "AppLovin", "Heyzap", "StartApp", "Unity Ads", "error" })
             Assert.DoesNotContain(network, said);
+    }
+
+    [Fact]
+    public void WithAdmobOffTheWaterfallsFallThroughToStartApp()
+    {
+        Engine.Reset();
+        var ads = new GameObject("AdsManager");
+        ads.SetActive(false);
+        var manager = ads.AddComponent<AdsManager>();
+        manager.IsStartappActive = true;
+        manager.ClsStartappAdsNetwork = new AdsManager.ClassStartapp { StartappId = "startapp-id" };
+        ads.SetActive(true);
+        Assert.Contains("StartApp REWARDED_VIDEO shown", Do("run 0.1", "call AdsManager FncLevelComplete"));
     }
 
     [Fact]
@@ -128,6 +142,7 @@ public class AdsTests : SceneTest
         Assert.Contains("admob interstitial", Do("call AdsManager FncShowAdmobApplovinStartappUnity"));
         Assert.Contains("admob interstitial", Do("call AdsManager FncShowAdmobUnity"));
         Assert.Contains("AppLovin interstitial shown", Do("call AdsManager FncShowAppLovinStartapp"));
+        Assert.Contains("AppLovin interstitial shown", Do("call AdsManager FncShowAdmobApplovinHeyzappStartappUnity"));
     }
 
     [Fact]

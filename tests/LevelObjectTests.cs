@@ -38,7 +38,9 @@ public class LevelObjectTests : SceneTest
         Thrower.AmountOfBottle = 1;
         Assert.Equal("Bottle_Blue(Clone)", Shoot(1).Last());
         Assert.Equal(0, Thrower.AmountOfBottle);
+        Assert.Equal(5, Shoot(1).Length);
         Thrower.BottleInstantiateState = ProjectileMotionShoot.SelectState.IsRandom;
+        Thrower.AmountOfBottle = 1;
         Assert.Equal(6, Shoot(1).Length);
         Assert.Contains(Bottles().Last(), new[] { "Bottle_Green(Clone)", "Bottle_Brown(Clone)", "Bottle_Blue(Clone)" });
         Assert.Equal(0, Thrower.AmountOfBottle);

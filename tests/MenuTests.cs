@@ -186,6 +186,9 @@ public class MenuTests : SceneTest
         Do("press Btn_Resume");
         Assert.False(Shown("Pnl_Pause") || Sound(Ui, 0).isPlaying);
         Assert.True(Shown("Pnl_Hud") && Sound(Sc, 0).isPlaying && Player.enabled);
+        Do("call UiManager FnPasueMenu", "run 70", "key Escape", "run 0.04", "key Escape", "run 0.04");
+        Assert.True(Shown("Pnl_Pause") && !Shown("Pnl_GameOver") && Time.timeScale == 0);
+        Do("press Btn_Resume");
         var level = LevelHandler.instance;
         Do("call UiManager FnScoreShow 5", "call UiManager FnPasueMenu", "press Btn_PRestart");
         Assert.True(level == null && Sc.IsLevelStarted && Ui.Count == 0);
@@ -248,7 +251,7 @@ public class MenuTests : SceneTest
         Do("key Escape", "run 0.04");
         Assert.True(Shown("Pnl_Quit") && Time.timeScale == 0);
         Do("key Escape", "run 0.04");
-        Assert.False(Shown("Pnl_Quit"));
+        Assert.True(!Shown("Pnl_Quit") && Time.timeScale == 1);
         Do("key Escape", "run 0.04", "press Btn_QuitNo");
         Assert.Equal(1, Time.timeScale);
         Do("press Btn_Exit", "press Btn_QuitYes");

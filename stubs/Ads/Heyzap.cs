@@ -1,5 +1,5 @@
-// Stand-in for the Heyzap SDK: starting it fetches an interstitial, a video is available once
-// fetched, and showing it uses it up.
+// Stand-in for the Heyzap SDK: once it is started a video is available when fetched, and showing
+// it uses it up.
 using UnityEngine;
 
 namespace Heyzap
@@ -11,17 +11,11 @@ namespace Heyzap
 
         public static void Start(string publisherId, int options)
         {
-            started = HZInterstitialAd.available = true;
+            started = true;
             Debug.Log("Heyzap started " + publisherId);
         }
 
-        internal static void Reset() { started = HZInterstitialAd.available = HZVideoAd.available = false; }
-    }
-
-    public static class HZInterstitialAd
-    {
-        internal static bool available;
-        public static bool IsAvailable() { return available; }
+        internal static void Reset() { started = HZVideoAd.available = false; }
     }
 
     public static class HZVideoAd
