@@ -21,7 +21,7 @@ public class ProjectileMotionShoot : MonoBehaviour
 
     private float TimeReSpawn; 
 
-    private int n1;
+    private int LoopBottleId;
 
     public float ShootForce = 100f;
 
@@ -62,11 +62,11 @@ public class ProjectileMotionShoot : MonoBehaviour
     private void Shoot()
     {
         FnSelectBottleState();
-        GameObject g_bullet = Instantiate(Bottle, Emitter.position, Emitter.rotation);
-        g_bullet.transform.localScale = new Vector3(1.5f, 1.5f, 1.5f);
+        GameObject g_bottle = Instantiate(Bottle, Emitter.position, Emitter.rotation);
+        g_bottle.transform.localScale = new Vector3(1.5f, 1.5f, 1.5f);
         // Acceleration ignores mass, and a single call over one physics step adds ShootForce times
         // fixedDeltaTime to the speed, e.g. 100 × 0.02 = 2 units/s.
-        g_bullet.GetComponent<Rigidbody>().AddForce(Emitter.forward * ShootForce, ForceMode.Acceleration);
+        g_bottle.GetComponent<Rigidbody>().AddForce(Emitter.forward * ShootForce, ForceMode.Acceleration);
         FnCheckInfinite();
         IsShoot = false;
     }
@@ -106,8 +106,8 @@ public class ProjectileMotionShoot : MonoBehaviour
                 Bottle = BottleArry[n];
                 break;
             case SelectState.IsLoop:
-                Bottle = BottleArry[n1];
-                n1 = (n1 + 1) % BottleArry.Length;
+                Bottle = BottleArry[LoopBottleId];
+                LoopBottleId = (LoopBottleId + 1) % BottleArry.Length;
                 break;
             case SelectState.IsSelectSpecifiedId:
                 // BottleSpecificId must be within 0 to BottleArry.Length - 1.
