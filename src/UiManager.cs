@@ -521,7 +521,6 @@ public class UiManager : GenericSingleton<UiManager>
 
 	public void FnLevelBtnPress(Transform btn)
 	{
-		var btnName = btn.name;
 		// Locked levels are non-interactable buttons, so presses on them are ignored.
 		if (btn.GetComponent<Button>().interactable) {
 			TimeStop = true;
