@@ -6,7 +6,7 @@ public class AdsTests : SceneTest
     static AdsManager Ads { get { return AdsManager.Instance; } }
 
     [Fact]
-    public void Job17_AdsStartOnceForEachActiveNetwork()
+    public void AdsStartOnceForEachActiveNetwork()
     {
         var said = Output + Do("run 0.9");
         foreach (var start in new[] { "admob banner DefaultBanner shown", "AppLovin sdk key", "Heyzap started", "StartApp banner", "Unity Ads initialised" })
@@ -45,7 +45,7 @@ public class AdsTests : SceneTest
     }
 
     [Fact]
-    public void Job18_TheSplashGoesAfterItsLifeTimeAndMovesOnFromScene0()
+    public void TheSplashGoesAfterItsLifeTimeAndMovesOnFromScene0()
     {
         Engine.Reset();
         PlayerPrefs.SetInt("RemoveAds", 1);
@@ -60,7 +60,7 @@ public class AdsTests : SceneTest
     }
 
     [Fact]
-    public void Job19_TheBannerShowsAtEachPositionAndHidesByItsName()
+    public void TheBannerShowsAtEachPositionAndHidesByItsName()
     {
         Do("run 4");
         var positions = new[] { 2, 1, 2, 3, 4, 5, 6, 7, 8, 9 };
@@ -75,7 +75,7 @@ public class AdsTests : SceneTest
     }
 
     [Fact]
-    public void Job19_AClosedInterstitialLoadsTheNextSceneFromScene0AndReloads()
+    public void AClosedInterstitialLoadsTheNextSceneFromScene0AndReloads()
     {
         GameObject.Find("LoadingImage").SetActive(false);
         Assert.Contains("Application.LoadLevel 1", Do("run 1.1"));
@@ -86,7 +86,7 @@ public class AdsTests : SceneTest
     }
 
     [Fact]
-    public void Job20_NativeAdPresetsShowAndAreRemovedByName()
+    public void NativeAdPresetsShowAndAreRemovedByName()
     {
         Do("run 4", "call NativeAdSmall NativeAdSmall", "call NativeAdLarge NativeAdLarge");
         var small = GameObject.Find("NativeAdSmall").GetComponent<AdmobNativeAdsHandle>();
@@ -102,7 +102,7 @@ public class AdsTests : SceneTest
     }
 
     [Fact]
-    public void Job21_AppLovinShowsAndReloadsItsRewardedVideoWhenHidden()
+    public void AppLovinShowsAndReloadsItsRewardedVideoWhenHidden()
     {
         Do("run 4");
         Assert.Contains("AppLovin interstitial shown", Do("call AdsManager FncShowAppLovin"));
@@ -112,7 +112,7 @@ public class AdsTests : SceneTest
     }
 
     [Fact]
-    public void Job22_ChartboostHeyzapStartAppAndUnityAdsShow()
+    public void ChartboostHeyzapStartAppAndUnityAdsShow()
     {
         Do("run 4");
         Assert.Equal("", Do("call AdsManager FncShowChartboost"));
@@ -129,7 +129,7 @@ public class AdsTests : SceneTest
     }
 
     [Fact]
-    public void Job23_WaterfallsShowTheFirstReadyNetworkAndFallThrough()
+    public void WaterfallsShowTheFirstReadyNetworkAndFallThrough()
     {
         Do("run 4");
         Assert.Contains("Unity Ads shows video", Do("call AdsManager FncLevelComplete"));
@@ -146,7 +146,7 @@ public class AdsTests : SceneTest
     }
 
     [Fact]
-    public void Job24_AFacebookShareLogsInSharesAndRewardsOnlyOnSuccess()
+    public void AFacebookShareLogsInSharesAndRewardsOnlyOnSuccess()
     {
         int raised = 0;
         Do("run 4");

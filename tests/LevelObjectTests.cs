@@ -25,7 +25,7 @@ public class LevelObjectTests : SceneTest
     }
 
     [Fact]
-    public void Job25_TheThrowerShootsBottlesByItsModeAndCount()
+    public void TheThrowerShootsBottlesByItsModeAndCount()
     {
         FirstShot();
         var bottle = GameObject.Find("Bottle_Green(Clone)");
@@ -51,7 +51,7 @@ public class LevelObjectTests : SceneTest
     }
 
     [Fact]
-    public void Job26_SpinnersTurnAboutTheirAxis()
+    public void SpinnersTurnAboutTheirAxis()
     {
         Assert.Contains("SceneManager.LoadSceneAsync 1", Do("run 0.1"));
         Assert.Equal(15, GameObject.Find("LoadingImage").transform.rotation.eulerAngles.z, 3);
@@ -64,7 +64,7 @@ public class LevelObjectTests : SceneTest
     }
 
     [Fact]
-    public void Job27_TheSceneHoldsItsHolders()
+    public void TheSceneHoldsItsHolders()
     {
         Do("run 4", "press Btn_Play", "level 0", "level 1");
         Assert.Equal("Level2(Clone)", LevelHandler.instance.name);

@@ -13,7 +13,7 @@ public class MenuTests : SceneTest
     static FPSPlayer Player { get { return Ui.FPSPlayer.GetComponent<FPSPlayer>(); } }
 
     [Fact]
-    public void Job1_StartShowsTheFaderThenTheMainMenu()
+    public void StartShowsTheFaderThenTheMainMenu()
     {
         Screen.sleepTimeout = 0;
         Do("run 1");
@@ -25,7 +25,7 @@ public class MenuTests : SceneTest
     }
 
     [Fact]
-    public void Job2_PlayOpensTheLevelListScrolledOnlyFor25To49Unlocked()
+    public void PlayOpensTheLevelListScrolledOnlyFor25To49Unlocked()
     {
         Weapons.currentWeapon = 5;
         PlayerPrefs.SetInt("TotalLevelsUnlocked", 50);
@@ -39,7 +39,7 @@ public class MenuTests : SceneTest
     }
 
     [Fact]
-    public void Job3_TheLevelListEasesRightAndLeft()
+    public void TheLevelListEasesRightAndLeft()
     {
         Do("run 4", "press Btn_Play", "press Btn_RightSlide", "run 1");
         float right = Bar.value;
@@ -49,7 +49,7 @@ public class MenuTests : SceneTest
     }
 
     [Fact]
-    public void Job4_PickingALevelMakesItAndShowsItsObjective()
+    public void PickingALevelMakesItAndShowsItsObjective()
     {
         Do("run 4", "press Btn_Play", "level 0", "level 1");
         Assert.False(Shown("Level1(Clone)"));
@@ -63,7 +63,7 @@ public class MenuTests : SceneTest
     }
 
     [Fact]
-    public void Job5_WeaponButtonsPickTheirSlot()
+    public void WeaponButtonsPickTheirSlot()
     {
         Do("run 4", "press Btn_Play", "level 0");
         var slots = new[] { ("W1_M1911", 2), ("W2_M4", 6), ("W3_Shotgun", 3), ("W4_Ak47", 5), ("W5_Sniper", 7) };
@@ -77,7 +77,7 @@ public class MenuTests : SceneTest
     }
 
     [Fact]
-    public void Job6_StartGameRunsTheLevelWithItsHud()
+    public void StartGameRunsTheLevelWithItsHud()
     {
         StartLevel(0);
         Assert.False(Shown("Pnl_MainMenu") || Shown("Pnl_MissionObjective"));
@@ -89,7 +89,7 @@ public class MenuTests : SceneTest
     }
 
     [Fact]
-    public void Job7_TheClockShowsMinutesAndSeconds()
+    public void TheClockShowsMinutesAndSeconds()
     {
         StartLevel(0);
         Assert.Equal("00:59", Text("Txt_MissionTime"));
@@ -102,7 +102,7 @@ public class MenuTests : SceneTest
     }
 
     [Fact]
-    public void Job7_TheClockEndsInGameOverBelowThePassScore()
+    public void TheClockEndsInGameOverBelowThePassScore()
     {
         StartLevel(0);
         Do("call UiManager FnScoreShow 9", "run 61");
@@ -112,7 +112,7 @@ public class MenuTests : SceneTest
     }
 
     [Fact]
-    public void Job7_TheClockEndsInCompletionAtThePassScore()
+    public void TheClockEndsInCompletionAtThePassScore()
     {
         StartLevel(0);
         Do("call UiManager FnScoreShow 10", "run 61");
@@ -122,7 +122,7 @@ public class MenuTests : SceneTest
     }
 
     [Fact]
-    public void Job8_ScoresAddUpAndTheirPanelsShowAndHide()
+    public void ScoresAddUpAndTheirPanelsShowAndHide()
     {
         PlayerPrefs.SetInt("HighScore", 15);
         StartLevel(0);
@@ -139,7 +139,7 @@ public class MenuTests : SceneTest
     }
 
     [Fact]
-    public void Job9_WithBulletsLeftOnlyTheGoldenScoreWinsEarly()
+    public void WithBulletsLeftOnlyTheGoldenScoreWinsEarly()
     {
         StartLevel(0);
         Do("call UiManager FnScoreShow 20", "call UiManager FnTargetWinCondition");
@@ -155,7 +155,7 @@ public class MenuTests : SceneTest
     }
 
     [Fact]
-    public void Job9_WithNoBulletsLeftThePassScoreWins()
+    public void WithNoBulletsLeftThePassScoreWins()
     {
         StartLevel(0);
         Sc.isBulletLeft = false;
@@ -164,7 +164,7 @@ public class MenuTests : SceneTest
     }
 
     [Fact]
-    public void Job9_TheStarFollowsTheScore()
+    public void TheStarFollowsTheScore()
     {
         StartLevel(0);
         foreach (var (score, star) in new[] { (30, Ui.GoldenStarImage), (29, Ui.GraystarImage), (20, Ui.GraystarImage), (19, Ui.BrownStarImage) })
@@ -177,7 +177,7 @@ public class MenuTests : SceneTest
     }
 
     [Fact]
-    public void Job10_PauseResumeRestartAndMenu()
+    public void PauseResumeRestartAndMenu()
     {
         StartLevel(0);
         Do("call UiManager FnPasueMenu");
@@ -200,7 +200,7 @@ public class MenuTests : SceneTest
     }
 
     [Fact]
-    public void Job11_AfterAMissionNextLevelRaisesTheUnlockCountOnly()
+    public void AfterAMissionNextLevelRaisesTheUnlockCountOnly()
     {
         StartLevel(0);
         Do("call UiManager FnScoreShow 30", "call UiManager FnTargetWinCondition", "run 1.1", "press Btn_SelectLevel");
@@ -214,7 +214,7 @@ public class MenuTests : SceneTest
     }
 
     [Fact]
-    public void Job11_AfterAMissionRestartAndMenu()
+    public void AfterAMissionRestartAndMenu()
     {
         StartLevel(0);
         Do("call UiManager FnScoreShow 30", "call UiManager FnTargetWinCondition", "run 1.1", "press Btn_McRestart");
@@ -226,7 +226,7 @@ public class MenuTests : SceneTest
     }
 
     [Fact]
-    public void Job12_AfterAGameOverRestartAndMenu()
+    public void AfterAGameOverRestartAndMenu()
     {
         StartLevel(0);
         Player.hitPoints = 10;
@@ -240,7 +240,7 @@ public class MenuTests : SceneTest
     }
 
     [Fact]
-    public void Job13_QuitPanelByButtonAndEscape()
+    public void QuitPanelByButtonAndEscape()
     {
         bool quit = false;
         Application.quitting += () => quit = true;
@@ -259,7 +259,7 @@ public class MenuTests : SceneTest
     }
 
     [Fact]
-    public void Job14_MoreGamesAndRateUsOpenTheStore()
+    public void MoreGamesAndRateUsOpenTheStore()
     {
         var said = Do("run 4", "press Btn_MoreGame", "press Btn_RateUs");
         Assert.Contains("Application.OpenURL https://play.google.com/store/apps/developer?id=", said);
@@ -267,7 +267,7 @@ public class MenuTests : SceneTest
     }
 
     [Fact]
-    public void Job15_FocusAndPauseStopTimeAndMusic()
+    public void FocusAndPauseStopTimeAndMusic()
     {
         Do("send OnApplicationFocus false");
         Assert.True(Time.timeScale == 0 && !Sound(Ui, 0).isPlaying);
@@ -281,7 +281,7 @@ public class MenuTests : SceneTest
     }
 
     [Fact]
-    public void Job16_SoundsAndHudCalls()
+    public void SoundsAndHudCalls()
     {
         StartLevel(0);
         Assert.Contains("sound GlassBreak", Do("call UiManager FnGlassSound"));
